@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class Main_ChoosingPlayer : MonoBehaviour {
+
+    public GameObject m_objPlayer;
+    public GameObject m_objPlayerPos;
+    public static Main_ChoosingPlayer Instance;
+
+	// Use this for initialization
+	void Start () {
+        Instance = this;
+	}
+
+    public void Bu_Back()
+    {
+        this.gameObject.SetActive(false);
+    }
+    public void Bu_LevelUp(int pPrice = 20)
+    {
+        ThePlayer temp_thePlayer = m_objPlayer.GetComponent<ThePlayer>();
+        if (temp_thePlayer.m_eLevel < ThePlayer.LEVEL.LEVEL_6)
+        {
+            if (pPrice <= Main_Gameplay.Instance.m_iCurrentCoin)
+            {
+                temp_thePlayer.m_eLevel++;
+                temp_thePlayer.SetLevelForPlayer();
+                Main_Gameplay.Instance.AddCoinAndShowOutText(-pPrice);
+            }
+            else
+            {
+                var shop = TheGameStatus.Instance.m_objShop.GetComponent<Screen_Shop>();
+                shop.m_bUpgrade = true;
+                TheGameStatus.Instance.m_objShop.SetActive(true);
+                shop.m_iGemToBuy = 1;
+                shop.m_txtButGem.text = 1.ToString();
+                TheBarTop.Instance.m_txtGem.text = TheCoinAndGem.Instance.GEM_USER.ToString();
+            }
+        }
+    }
+    public void Bu_Sell()
+    {
+        Main_Gameplay.Instance.AddCoinAndShowOutText(this.m_objPlayer.GetComponent<ThePlayer>().m_iPriceToSellMe);
+
+        GameObject temp_gameObject = (GameObject)Instantiate(m_objPlayerPos, m_objPlayer.transform.position, Quaternion.identity);
+        m_objPlayer.gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
+    }
+}
