@@ -18,7 +18,7 @@ public class Main_ChoosingPlayer : MonoBehaviour {
     public void Bu_LevelUp(int pPrice = 20)
     {
         ThePlayer temp_thePlayer = m_objPlayer.GetComponent<ThePlayer>();
-        if (temp_thePlayer.m_eLevel < ThePlayer.LEVEL.LEVEL_6)
+        if (temp_thePlayer.m_eLevel < ThePlayer.LEVEL.Level_6)
         {
             if (pPrice <= Main_Gameplay.Instance.m_iCurrentCoin)
             {

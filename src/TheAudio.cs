@@ -205,7 +205,7 @@ public class TheAudio : MonoBehaviour
         m_audioSource.PlayOneShot(pSound, pVolume);
     }
 
-    public void Click(float pVolume)
+    public void Click(float pVolume = 1)
     {
         PlayOneShot(m_auClick, pVolume);
     }
@@ -213,7 +213,7 @@ public class TheAudio : MonoBehaviour
     {
         PlayOneShot(m_auSoldierShot, pVolume);
     }
-    public void SoldierShotLaser(float pVolume)//Soilder
+    public void SoldierShotLaser(float pVolume = 1)//Soilder
     {
         PlayOneShot(m_auShotLaser, pVolume);
     }
@@ -235,7 +235,7 @@ public class TheAudio : MonoBehaviour
         PlayOneShot(m_auShotAirplane, pVolume);
     }
 
-    public void Explosion(float pVolume)
+    public void Explosion(float pVolume = 1)
     {
         PlayOneShot(m_auExplosion, pVolume);
     }
