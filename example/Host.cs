@@ -28,6 +28,8 @@ public static class Host
         Prefabs.Register();
         Runtime.AddScene("Splash", Scenes.Splash);
         Runtime.AddScene(TheConstDefine.NAME_SCENE_MENU, Scenes.Menu);
+        Runtime.AddScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION, Scenes.WorldSelection);
+        Runtime.AddScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION, Scenes.LevelSelection);
         Runtime.LoadSceneNow("Splash");
         Runtime.Frame();
     }
@@ -105,6 +107,7 @@ public static class Host
                 Button => " (button)",
                 AudioSource a when a.clip != null => " {" + a.clip.name + (a.isPlaying ? " playing" : "") + (a.mute ? " muted" : "") + "}",
                 Collider2D => " tap " + (Vector2)go.transform.position,
+                Camera => " camera at " + (Vector2)go.transform.position,
                 _ => "",
             };
         if (parts != "") Runtime.Output.WriteLine(new string(' ', depth * 2) + go.name + ":" + parts);

@@ -40,6 +40,9 @@ public static class Make
         return b;
     }
 
+    /// <summary>The Text child that Btn made.</summary>
+    public static Text LabelOf(Button b) => b.transform.Find("Text").GetComponent<Text>();
+
     public static SpriteRenderer Spr(string name, Transform parent, string sprite, float x = 0, float y = 0, string tag = null)
     {
         SpriteRenderer s = Obj(name, parent, x, y, tag).AddComponent<SpriteRenderer>();

@@ -90,12 +90,12 @@ public class Main_WorldSelection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only values 0 to 3 are saved. Anything outside that range still plays the click but changes
+	/// Only values 0 to 2 are saved. Anything outside that range still plays the click but changes
 	/// nothing.
 	/// </summary>
 	public void WorldSelection(int pDIFFICULT) {
 		TheAudio.Instance_So.Click (1f);
-		if (pDIFFICULT < 4 && pDIFFICULT > -1) {
+		if (pDIFFICULT < 3 && pDIFFICULT > -1) {
 			TheGameConfig.GAME_DIFFICULT = pDIFFICULT;
 			PlayerPrefs.SetInt ("GameDiffcult", pDIFFICULT);
 			PlayerPrefs.Save ();

@@ -140,7 +140,13 @@ public class TrackIAP : MonoBehaviour {
         }
         else if (m_eTyle == TYLE.FreeCoin)
         {
-
+            AndroidTool.single.CallAdEvent(AndroidToolEnum.GetCoin, () =>
+            {
+                TheCoinAndGem.Instance.GEM_USER += m_iGEM_TO_SELL;
+                TheCoinAndGem.Instance.SaveGemUser(TheCoinAndGem.Instance.GEM_USER);
+                TheBarTop.Instance.ShowGem();
+                TheBarTop.Instance.TurnOnAnimationText(m_iGEM_TO_SELL, true);
+            });
         }
         else if (m_eTyle == TYLE.RestorePurchases)
         {

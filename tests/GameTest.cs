@@ -27,9 +27,29 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Find(string name) => GameObject.Find(name);
 
+    /// <summary>From the splash through the menu to the world selection.</summary>
+    protected void ToWorlds()
+    {
+        Do("wait 7.1");
+        Assert.Equal("WorldSelection", Runtime.SceneName);
+    }
+
+    /// <summary>The user data of a world (1 to 6) with the given difficulty labels and stars for its first levels.</summary>
+    protected void SaveUserData(int world, params (int dif, int star)[] levels)
+    {
+        var xml = new System.Text.StringBuilder("<UserData>");
+        for (int i = 0; i < 30; i++)
+            xml.Append(i < levels.Length ? $"<Level><D>{levels[i].dif}</D><S>{levels[i].star}</S></Level>" : "<Level><D>0</D><S>0</S></Level>");
+        File.WriteAllText(Path.Combine(Data, "UserData_" + world + ".xml"), xml.Append("</UserData>").ToString());
+    }
+
+    protected static T Get<T>(string name) where T : class => Find(name).GetComponent<T>();
+
+    /// <summary>No script threw on the way.</summary>
     public void Dispose()
     {
         Runtime.Output = Console.Out;
         Directory.Delete(Data, true);
+        Assert.Empty(Runtime.Errors);
     }
 }
