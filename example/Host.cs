@@ -30,6 +30,7 @@ public static class Host
         Runtime.AddScene(TheConstDefine.NAME_SCENE_MENU, Scenes.Menu);
         Runtime.AddScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION, Scenes.WorldSelection);
         Runtime.AddScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION, Scenes.LevelSelection);
+        Runtime.AddScene(TheConstDefine.NAME_SCENE_GAMEPLAY, Scenes.Gameplay);
         Runtime.LoadSceneNow("Splash");
         Runtime.Frame();
     }

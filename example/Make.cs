@@ -50,6 +50,15 @@ public static class Make
         return s;
     }
 
+    /// <summary>Hides (or destroys) the object the given seconds after each activation.</summary>
+    public static TheTimeLife TimeLife(GameObject go, float seconds, TheTimeLife.TYPE type = TheTimeLife.TYPE.Actice)
+    {
+        TheTimeLife life = Add<TheTimeLife>(go);
+        life.m_fTimeLife = seconds;
+        life.m_eType = type;
+        return life;
+    }
+
     public static Sprite Sprite(string name) => new Sprite(name);
 
     public static AudioClip Clip(string name) => new AudioClip(name);

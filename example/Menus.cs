@@ -94,14 +94,6 @@ public static partial class Scenes
         Add<Screen_Loading>(cover.gameObject).m_fTime = 1f;
     }
 
-    static TheTimeLife TimeLife(GameObject go, float seconds, TheTimeLife.TYPE type = TheTimeLife.TYPE.Actice)
-    {
-        TheTimeLife life = Add<TheTimeLife>(go);
-        life.m_fTimeLife = seconds;
-        life.m_eType = type;
-        return life;
-    }
-
     /// <summary>The top bar with its setting, store, quit and spin popups, and the store's purchasing manager.</summary>
     static TheBarTop TopBar(Transform canvas, TheBarTop.BACK_SCENE back)
     {

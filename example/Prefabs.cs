@@ -14,6 +14,7 @@ public static partial class Prefabs
         Sound = Audio("Sound", "isSound");
         foreach (string extra in new[] { "SoundExtral_Car", "SoundExtral_Tank", "SoundExtral_Airplane" })
             Add<AudioSource>(Obj(extra, Sound.transform)).clip = Clip(extra);
+        RegisterGameplay();
         Runtime.Mode = Runtime.BuildMode.Live;
     }
 

@@ -21,7 +21,7 @@ public class Main_Gameplay : MonoBehaviour
     public GameObject m_PlayerCanonAirPlane;
 
     public Transform m_tranGroupEnemy;
-    public int m_iCurrentWave = 0;
+    public int m_iCurrentWave = -1;
     public List<Transform> m_listRoad_1;
     public List<Transform> m_listRoad_2;
     public List<Transform> m_listRoad_3;

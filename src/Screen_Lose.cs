@@ -64,6 +64,7 @@ public class Screen_Lose : MonoBehaviour
 			SceneManager.LoadScene("WorldSelection");
 		}else if(pButton == m_WathchVideo) {
 			TheAudio.Instance_So.Click(1f);
+			AndroidTool.single.CallAdEvent(AndroidToolEnum.WatchVideo, () => StartCoroutine(ReloadGameplay_WatchAds(2f)));
 		}else if(pButton == m_buShowScreenNote) {
 			TheAudio.Instance_So.Click(1f);
 			m_objScreenNote.SetActive(true);

@@ -27,5 +27,6 @@ public enum AndroidToolEnum
 {
     LockLevel,
     LockGoOn,
-    GetCoin
+    GetCoin,
+    WatchVideo
 }

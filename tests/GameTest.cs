@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        UnityEngine.Random.InitState(7);
         Runtime.Output = Out;
         Host.Boot(Data);
     }
@@ -43,6 +45,30 @@ public abstract class GameTest : IDisposable
         File.WriteAllText(Path.Combine(Data, "UserData_" + world + ".xml"), xml.Append("</UserData>").ToString());
     }
 
+    /// <summary>From the splash to the gameplay of a level of world 1, the levels before it saved with a star.</summary>
+    protected void ToLevel(int level = 1)
+    {
+        SaveUserData(1, Enumerable.Repeat((1, 1), level - 1).ToArray());
+        ToWorlds();
+        Do("click World_1", "wait 0.1");
+        Vector3 at = Find("Level_" + level).transform.position;
+        Do(FormattableString.Invariant($"tap {at.x} {at.y}"), "wait 0.1");
+        Assert.Equal("Gameplay", Runtime.SceneName);
+    }
+
+    /// <summary>Lets the game run until the condition holds, at most the given seconds.</summary>
+    protected void RunUntil(Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.25f) Do("wait 0.25");
+        Assert.True(done());
+    }
+
+    /// <summary>Every enemy spawned so far, live or gone.</summary>
+    protected static TheEnemy[] Enemies() =>
+        Runtime.Objects.Select(go => go.GetComponent<TheEnemy>()).Where(e => e != null).ToArray();
+
+    protected static TheGameStatus.GAME_STATUS Status => TheGameStatus.Instance.m_eGamestatus;
+
     protected static T Get<T>(string name) where T : class => Find(name).GetComponent<T>();
 
     /// <summary>No script threw on the way.</summary>
@@ -50,6 +76,6 @@ public abstract class GameTest : IDisposable
     {
         Runtime.Output = Console.Out;
         Directory.Delete(Data, true);
-        Assert.Empty(Runtime.Errors);
+        Assert.True(Runtime.Errors.Count == 0, string.Join("\n", Runtime.Errors));
     }
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
         public bool activeSelf => m_activeSelf;
 
         public bool activeInHierarchy =>
-            m_activeSelf && !m_template && Alive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+            m_activeSelf && !m_template && Alive && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
@@ -111,11 +111,11 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject?.transform;
 
-        public override string name { get => gameObject != null ? gameObject.name : base.name; set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
+        public override string name { get => gameObject is not null ? gameObject.name : base.name; set { if (gameObject is not null) gameObject.name = value; else base.name = value; } }
 
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
-        internal override bool Alive => base.Alive && (gameObject == null || gameObject.Alive);
+        internal override bool Alive => base.Alive && (gameObject is null || gameObject.Alive);
 
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
@@ -172,7 +172,7 @@ namespace UnityEngine
         internal Vector3 m_localScale = Vector3.one;
 
         public Transform parent => m_parent;
-        public Transform root => m_parent == null ? this : m_parent.root;
+        public Transform root => m_parent is null ? this : m_parent.root;
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
 
@@ -180,14 +180,14 @@ namespace UnityEngine
         public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
         public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
 
-        public Vector3 lossyScale => m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
+        public Vector3 lossyScale => m_parent is null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
 
         public Vector3 position
         {
-            get => m_parent == null ? m_localPosition : m_parent.position + m_parent.rotation * Vector3.Scale(m_parent.lossyScale, m_localPosition);
+            get => m_parent is null ? m_localPosition : m_parent.position + m_parent.rotation * Vector3.Scale(m_parent.lossyScale, m_localPosition);
             set
             {
-                if (m_parent == null) { m_localPosition = value; return; }
+                if (m_parent is null) { m_localPosition = value; return; }
                 Vector3 local = Quaternion.Inverse(m_parent.rotation) * (value - m_parent.position);
                 Vector3 s = m_parent.lossyScale;
                 m_localPosition = new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
@@ -198,8 +198,8 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get => m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation;
-            set => m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
+            get => m_parent is null ? m_localRotation : m_parent.rotation * m_localRotation;
+            set => m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
@@ -215,7 +215,7 @@ namespace UnityEngine
             newParent?.m_children.Add(this);
             position = pos;
             rotation = rot;
-            Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
+            Vector3 ps = newParent is null ? Vector3.one : newParent.lossyScale;
             m_localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             Runtime.Refresh(gameObject);
         }
@@ -230,7 +230,7 @@ namespace UnityEngine
 
         public void SetAsLastSibling()
         {
-            if (m_parent == null) return;
+            if (m_parent is null) return;
             m_parent.m_children.Remove(this);
             m_parent.m_children.Add(this);
         }

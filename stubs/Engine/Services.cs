@@ -124,8 +124,13 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, Object> s_registered = new Dictionary<string, Object>();
 
+        internal static readonly Dictionary<string, Func<Object>> s_makers = new Dictionary<string, Func<Object>>();
+
         /// <summary>The host registers the prefabs and sprites that the engine would have imported.</summary>
         public static void Register(string path, Object asset) => s_registered[path] = asset;
+
+        /// <summary>An asset the host makes on its first load.</summary>
+        public static void Register(string path, Func<Object> make) => s_makers[path] = make;
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
@@ -136,6 +141,7 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (s_registered.TryGetValue(path, out Object asset)) return asset;
+            if (s_makers.TryGetValue(path, out Func<Object> make)) return s_registered[path] = make();
             if (type == typeof(TextAsset))
             {
                 string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
@@ -266,7 +272,7 @@ namespace UnityEngine
         {
             Collider2D best = null;
             foreach (Collider2D c in ActiveColliders())
-                if (c.Contains(origin) && (best == null || Vector2.Distance(origin, c.Center) < Vector2.Distance(origin, best.Center)))
+                if (c.Contains(origin) && (best is null || Vector2.Distance(origin, c.Center) < Vector2.Distance(origin, best.Center)))
                     best = c;
             return new RaycastHit2D { collider = best };
         }
