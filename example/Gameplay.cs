@@ -222,7 +222,7 @@ public static partial class Scenes
     static void ChoosingPanel(Transform canvas, Main_Gameplay main)
     {
         Main_ChoosingPlayer panel = Add<Main_ChoosingPlayer>(Obj("Panel_Unit", canvas));
-        panel.m_objPlayer = UnityEngine.Object.Instantiate(Prefabs.Units[ThePlayer.PLAYER_TYPE.Soldier_1], new Vector3(-7, -4.5f, 0), Quaternion.identity);
+        panel.m_objPlayer = UnityEngine.Object.Instantiate(Prefabs.Units[ThePlayer.PLAYER_TYPE.Soldier_1], new Vector3(5, 4.5f, 0), Quaternion.identity);
         panel.m_objPlayer.name = "Unit_Guard";
         panel.m_objPlayerPos = Prefabs.BuildSpot;
         Btn("Panel_Back", panel.transform, panel.Bu_Back, "BACK");

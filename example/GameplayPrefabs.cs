@@ -155,12 +155,9 @@ public static partial class Prefabs
         prefab.m_iIIIINumOfWave = 3 + (level - 1) / 10;
         prefab.m_iIIIINumOfRoad = 1 + (level - 1) % 4;
         prefab.m_iBackgroundIndex = world;
-        prefab.m_bSoldier = true;
-        if (level > 1)
-        {
-            string extra = EnemyNames[1 + (world * 30 + level) % 13];
-            typeof(ThePrefabLevel).GetField("m_b" + extra).SetValue(prefab, true);
-        }
+        string extra = level == 1 ? "Soldier" : EnemyNames[1 + (world * 30 + level) % 13];
+        typeof(ThePrefabLevel).GetField("m_b" + extra).SetValue(prefab, true);
+        prefab.m_bSoldier = level == 1 || extra.StartsWith("Tank");
         Obj("Background", go.transform, 0, 0, "isBackground").AddComponent<BoxCollider2D>().size = new Vector2(20, 12);
         Add<SpriteRenderer>(go.transform.Find("Background").gameObject);
         Spr("Path", go.transform, "Path");

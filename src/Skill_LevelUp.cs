@@ -10,9 +10,8 @@ public class Skill_LevelUp : MonoBehaviour
         if (other.gameObject.tag == "isPlayer")
         {
             pThePlayer = other.gameObject.GetComponent<ThePlayer>();
-            // Levels stop rising once the cast value passes 6; an enemy enum with more values is
-            // capped the same way.
-            if ((int)pThePlayer.m_eLevel <= 6)
+            // Levels stop rising at Level_7, the last value (6) of the enum.
+            if ((int)pThePlayer.m_eLevel < 6)
             {
                 pThePlayer.m_eLevel++;
                 pThePlayer.SetLevelForPlayer();

@@ -191,7 +191,7 @@ public class TheSkillManager : MonoBehaviour
             }
             else
             {
-                TheGameStatus.Instance.m_objIAP.SetActive(true);
+                CallScreenIAP();
             }
         }
     }

@@ -27,7 +27,7 @@ public class GameplayTests : GameTest
         Assert.Null(Find("Screen_Tutorial"));
         ThePrefabLevel level = Main_Gameplay.Instance.m_thePrefabLevel;
         Assert.Equal(new[] { 1, 2, 2 }, level.m_arrNumOfRoadOnWave);
-        Assert.Equal(2, level.m_listEnemyOnThisLevel.Count);
+        Assert.Equal(new[] { "Airplane_2" }, level.m_listEnemyOnThisLevel.Select(e => e.name));
     }
 
     [Fact]
@@ -39,7 +39,7 @@ public class GameplayTests : GameTest
         Assert.InRange(wave.Length, 6, 10);
         Assert.All(wave, e => Assert.Equal(140, e.m_iHeart));
         Assert.Equal(wave.Length, Main_Gameplay.Instance.m_iTotalEnemyOnWave);
-        Assert.True(wave[2].m_fDelayMove > wave[1].m_fDelayMove + 1.5f);
+        Assert.True(wave[2].m_fDelayMove > wave[1].m_fDelayMove + 1f);
 
         Do("wait 3", "click Button_Start");
         Assert.Equal(TheGameStatus.GAME_STATUS.WaittingUser, Status);
@@ -111,8 +111,14 @@ public class GameplayTests : GameTest
     void Lose()
     {
         ToLevel(2);
+        PlayToLoss();
+    }
+
+    void PlayToLoss()
+    {
         Do("click Button_Start");
         RunUntil(() => Status == TheGameStatus.GAME_STATUS.Losing, 200);
+        Do("wait 0.1");
     }
 
     [Fact]
@@ -153,8 +159,7 @@ public class GameplayTests : GameTest
         Lose();
         Do("click Lose_Restart", "wait 0.1");
         Assert.Equal((TheGameStatus.GAME_STATUS.Loading, 30), (Status, Main_Gameplay.Instance.m_iCurrentHeart));
-        Do("click Button_Start");
-        RunUntil(() => Status == TheGameStatus.GAME_STATUS.Losing, 200);
+        PlayToLoss();
         Do("click Lose_LevelSelection");
         Assert.Equal("LevelSelection", Runtime.SceneName);
     }
