@@ -40,6 +40,13 @@ public static class Make
         return b;
     }
 
+    /// <summary>A button and its label.</summary>
+    public static (Button, Text) Labeled(string name, Transform parent, string label)
+    {
+        Button b = Btn(name, parent, null, label);
+        return (b, LabelOf(b));
+    }
+
     /// <summary>The Text child that Btn made.</summary>
     public static Text LabelOf(Button b) => b.transform.Find("Text").GetComponent<Text>();
 

@@ -88,7 +88,8 @@ public class GameplayTests : GameTest
     public void J15_AWinSavesStarsAndDifficultyShowsThemAndPaysGems()
     {
         ToWorlds();
-        Do("click Button_Hard", "click World_1", "wait 0.1", "tap -4 2", "wait 0.1", "click Button_Start");
+        Do("click Button_Hard", "click World_1", "wait 0.1", "tap -4 2", "wait 0.1", "click Button_Start", "wait 0.6");
+        Assert.All(Enemies(), e => Assert.Equal(250, e.m_iHeart));
         RunUntil(() => Status == TheGameStatus.GAME_STATUS.Winning, 300);
         int stars = Main_Gameplay.Instance.GetStar();
         var saved = new List<int>();

@@ -166,6 +166,7 @@ public class MenuTests : GameTest
         Assert.Equal(5, TheCoinAndGem.Instance.GetGemUser());
         Assert.Contains("\"- 5\"", Do("show"));
         Do("click Spin_Go");
+        Assert.Equal(5, TheCoinAndGem.Instance.GEM_USER);
         int sector = -1;
         for (int i = 0; i < 170 && sector < 0; i++)
         {

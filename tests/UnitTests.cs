@@ -40,7 +40,9 @@ public class UnitTests : GameTest
         Assert.Equal(ThePlayer.PLAYER_TYPE.Canon, UnitAt(-0.5f, 3.5f).m_ePlayerType);
         Assert.Null(Find("Screen_Shop"));
 
-        Do("tap 0 0.5", "click Choose_Rocket", "click Shop_Buy");
+        Do("click Button_Pause", "tap 0 0.5");
+        Assert.False(Main_Gameplay.Instance.m_objGroupPlayer.activeSelf);
+        Do("click Pause_Resume", "tap 0 0.5", "click Choose_Rocket", "click Shop_Buy");
         Assert.NotNull(Find("Screen_IAP"));
         Assert.Null(UnitAt(0, 0.5f));
         Assert.Equal(5, TheCoinAndGem.Instance.GetGemUser());
@@ -140,7 +142,9 @@ public class UnitTests : GameTest
     public void J18_FreezeSlowsEnemiesAndTheCoinBoostMultipliesKillCoins()
     {
         ToLevel(1);
-        Do("click Tutorial_Skip", "click Button_Start", "wait 16");
+        Do("click Tutorial_Skip", "click Button_Start", "click Skill_Freeze");
+        Assert.Equal(2, TheCoinAndGem.Instance.SKILL_FREEZE);
+        Do("wait 16");
         TheSkillManager skills = TheSkillManager.Instance;
         Do("click Skill_Freeze");
         Assert.Equal((0.3f, 1), (skills.m_fHeSo_Freeze, TheCoinAndGem.Instance.Get_Skill_Freeze()));
@@ -170,6 +174,9 @@ public class UnitTests : GameTest
         Do("click Button_Start", "wait 16", "click Skill_LevelUp", "wait 0.1");
         Assert.Equal(ThePlayer.LEVEL.Level_2, unit.m_eLevel);
         Assert.Equal(1, TheCoinAndGem.Instance.SKILL_A);
+        unit.m_eLevel = ThePlayer.LEVEL.Level_7;
+        Do("wait 10", "click Skill_LevelUp", "wait 0.1");
+        Assert.Equal((ThePlayer.LEVEL.Level_7, 0), (unit.m_eLevel, TheCoinAndGem.Instance.SKILL_A));
 
         RunUntil(() => Enemies().Any(e => e.gameObject.activeSelf && Vector2.Distance(e.transform.position, new Vector2(7, 0)) < 2.6f), 60);
         int hearts = Main_Gameplay.Instance.m_iCurrentHeart;
