@@ -25,6 +25,8 @@ public static class Host
         Runtime.Reset();
         Directory.CreateDirectory(dataFolder);
         Application.persistentDataPath = Path.GetFullPath(dataFolder);
+        Screen.width = 1280;
+        Screen.height = 720;
         Prefabs.Register();
         Runtime.AddScene("Splash", Scenes.Splash);
         Runtime.AddScene(TheConstDefine.NAME_SCENE_MENU, Scenes.Menu);

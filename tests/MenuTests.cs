@@ -91,9 +91,18 @@ public class MenuTests : GameTest
         Host.Boot(Data);
         ToWorlds();
         Do("wait 0.6");
-        Assert.True(TheAudio.Instance_Mu.isMute());
-        Assert.Equal("m_auSoundtrack_Menu", TheAudio.Instance_Mu.m_audioSource.clip.name);
+        TheAudio music = TheAudio.Instance_Mu;
+        Assert.True(music.isMute());
+        Assert.Equal("m_auSoundtrack_Menu", music.m_audioSource.clip.name);
         Assert.False(TheAudio.Instance_So.isMute());
+        Do("click World_1", "wait 0.1");
+        Assert.Same(music, TheAudio.Instance_Mu);
+        Do("click Bar_Back", "wait 0.6");
+        Assert.NotSame(music, TheAudio.Instance_Mu);
+        Assert.True(music == null);
+        Do("click World_1", "wait 0.1", "tap -4 2", "wait 0.1");
+        Assert.Matches("^m_auSoundtrack_[12]$", TheAudio.Instance_Mu.m_audioSource.clip.name);
+        Assert.True(TheAudio.Instance_Mu.m_audioSource.isPlaying);
     }
 
     [Fact]
