@@ -123,12 +123,9 @@ public static partial class Scenes
         Transform t = screen.transform;
         Screen_Setting setting = Add<Screen_Setting>(screen);
         setting.m_txtTitle = Label("Title", t, "SETTINGS");
-        setting.m_buMusic = Btn("Setting_Music", t);
-        setting.m_txtMusic = Label("Text", setting.m_buMusic.transform);
-        setting.m_buSound = Btn("Setting_Sound", t);
-        setting.m_txtSound = Label("Text", setting.m_buSound.transform);
-        setting.m_buResetGame = Btn("Setting_Reset", t);
-        setting.m_txtResetGame = Label("Text", setting.m_buResetGame.transform, "RESET");
+        (setting.m_buMusic, setting.m_txtMusic) = Labeled("Setting_Music", t, "");
+        (setting.m_buSound, setting.m_txtSound) = Labeled("Setting_Sound", t, "");
+        (setting.m_buResetGame, setting.m_txtResetGame) = Labeled("Setting_Reset", t, "RESET");
         setting.m_txtFacebook = Label("Facebook", t, "FACEBOOK");
         setting.m_txtLikeUs = Label("LikeUs", t, "LIKE US");
         GameObject about = Obj("About", t, active: false);
