@@ -30,6 +30,7 @@ public class Main_ChoosingPlayer : MonoBehaviour {
             {
                 var shop = TheGameStatus.Instance.m_objShop.GetComponent<Screen_Shop>();
                 shop.m_bUpgrade = true;
+                Main_Gameplay.Instance.m_thePlayerChoosingProperties = temp_thePlayer;
                 TheGameStatus.Instance.m_objShop.SetActive(true);
                 shop.m_iGemToBuy = 1;
                 shop.m_txtButGem.text = 1.ToString();

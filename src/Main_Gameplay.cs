@@ -527,6 +527,7 @@ public class Main_Gameplay : MonoBehaviour
         TheTimeLife m_pTheTimeLife = Instance.m_objGroupPlayer.GetComponent<TheTimeLife>();
         m_pTheTimeLife.m_fTime = m_pTheTimeLife.m_fTimeLife;
         TheTimeLife m_pTheTimeLifeCircle = Instance.m_objCircle.GetComponent<TheTimeLife>();
+        m_pTheTimeLifeCircle.m_fTime = m_pTheTimeLifeCircle.m_fTimeLife;
         Instance.m_objCircle.SetActive(true);
         Instance.m_objCircle.transform.position = m_raycastHit.collider.transform.position;
     }

@@ -9,8 +9,7 @@ using UnityEngine;
 public class Skill_HomeDefense : MonoBehaviour
 {
     public GameObject[] m_arrExplosion;
-    // Start is called before the first frame update
-    void Start()
+    void OnEnable()
     {
         StartCoroutine(Wait());
     }

@@ -47,12 +47,12 @@ public class TheRocket : MonoBehaviour
         if (m_tranThis.position == m_vTarget)
         {
             TheAudio.Instance_So.Explosion();
-            // The enemy is looked up again on impact; this reads m_tranTarget, so a target
-            // destroyed in flight reaches this line as null.
+            // The enemy is looked up again on impact; a target killed in flight is inactive and
+            // is not hit again.
             _mtheEnemy = m_tranTarget.GetComponent<TheEnemy>();
-            if (_mtheEnemy != null)
+            if (_mtheEnemy != null && _mtheEnemy.gameObject.activeSelf)
             {
-                _mtheEnemy.HitButllet(m_iDam);
+                _mtheEnemy.HitButllet(m_PlayerShotMe.m_iDamBullet);
             }
             ObjectPolling.Instance.ShowFireBullet_Soldier(4, m_tranThis.position);
             gameObject.SetActive(false);

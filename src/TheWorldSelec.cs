@@ -57,6 +57,7 @@ public class TheWorldSelec : MonoBehaviour
         if (PlayerPrefs.GetInt(m_iIndex + "") == 1)
         {
             m_bUnlock = true;
+            GetComponent<Image>().color = Color.white;
             m_objLock.SetActive(false);
         }
     }

@@ -86,9 +86,9 @@ public class TrackIAP : MonoBehaviour {
                 m_iPRICE = ThePriceConfig.PRICE_GEM_OF_SKILL_FEEZE;
                 m_txtGem.text = m_iPRICE.ToString();
                 break;
-            // Unlike the other skills, the gem price text is not set here.
             case TYLE.HomeDefense:
                 m_iPRICE = ThePriceConfig.PRICE_GEM_OF_SKILL_DEFENSE;
+                m_txtGem.text = m_iPRICE.ToString();
                 break;
             case TYLE.Skill_A:
                 m_iPRICE = ThePriceConfig.PRICE_GEM_OF_SKILL_A;

@@ -37,6 +37,7 @@ public class MenuTests : GameTest
 
         Do("wait 0.1", "click Bar_Back", "wait 0.6");
         Assert.True(Get<TheWorldSelec>("World_3").m_bUnlock);
+        Assert.Equal(Color.white, Get<Image>("World_3").color);
         Assert.False(Get<TheWorldSelec>("World_4").m_bUnlock);
         Do("click World_1");
         Assert.Equal(("LevelSelection", 0), (Runtime.SceneName, TheIndexLevelManager.INDEX_WORKD));
@@ -139,6 +140,7 @@ public class MenuTests : GameTest
         Assert.True(Find("Coins").activeSelf);
         Do("click IAP_ShowBoosts");
         Assert.Equal("Title_Boosts", Get<Image>("Title").sprite.name);
+        Assert.Equal("20", Get<TrackIAP>("IAP_HomeDefense").m_txtGem.text);
         TheCoinAndGem.Instance.GEM_USER = 30;
         Do("click IAP_Freeze", "click IAP_Freeze");
         Assert.Equal((0, 6, 6), (TheCoinAndGem.Instance.GEM_USER, TheCoinAndGem.Instance.SKILL_FREEZE, TheCoinAndGem.Instance.Get_Skill_Freeze()));

@@ -22,8 +22,9 @@ public class UnitTests : GameTest
     public void J11_UnitsAreBoughtWithCoinsOrInTheShopWithGems()
     {
         ToLevel(1);
-        Do("click Tutorial_Skip", "tap -5 1.8");
+        Do("click Tutorial_Skip", "tap -0.5 3.5", "wait 4", "tap -5 1.8", "wait 1.5");
         Assert.True(Main_Gameplay.Instance.m_objGroupPlayer.activeSelf);
+        Assert.True(Main_Gameplay.Instance.m_objCircle.activeSelf);
         Assert.Equal(new Vector3(-5, 1.8f, 0), Main_Gameplay.Instance.m_objCircle.transform.position);
         Assert.Equal("20 $", Find("Choose_Soldier_1").GetComponentInChildren<Text>().text);
         Do("click Choose_Soldier_1");
@@ -66,9 +67,11 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J12_TheRocketFliesToItsTargetAndHitsOnArrival()
+    public void J12_TheRocketFliesToItsTargetAndHitsOnArrivalWithItsUnitsDamage()
     {
         ThePlayer unit = Build("Rocket");
+        unit.m_eLevel = ThePlayer.LEVEL.Level_7;
+        unit.SetLevelForPlayer();
         Do("click Button_Start");
         TheRocket rocket = unit.m_objRocket.GetComponent<TheRocket>();
         RunUntil(() => rocket.gameObject.activeSelf, 40);
@@ -76,8 +79,17 @@ public class UnitTests : GameTest
         Assert.True(target.gameObject.activeSelf);
         RunUntil(() => !rocket.gameObject.activeSelf, 5);
         Assert.False(target.gameObject.activeSelf);
+        Assert.Equal(140 - 500, target.m_iHeart);
         Assert.Equal(1, Main_Gameplay.Instance.m_iKilled);
         Assert.Contains(ObjectPolling.Instance.m_arrFireBullet_Rocket, f => f.activeSelf);
+
+        RunUntil(() => rocket.gameObject.activeSelf, 10);
+        target = rocket.m_tranTarget.GetComponent<TheEnemy>();
+        target.HitButllet(10000);
+        int coins = Coins;
+        RunUntil(() => !rocket.gameObject.activeSelf, 5);
+        Assert.Equal((2, coins), (Main_Gameplay.Instance.m_iKilled, Coins));
+        Assert.Equal(Main_Gameplay.Instance.m_iKilled, Enemies().Count(e => !e.gameObject.activeSelf));
     }
 
     [Fact]
@@ -192,6 +204,11 @@ public class UnitTests : GameTest
         Assert.Contains(ObjectPolling.Instance.m_arrShadowExplosion, s => s.activeSelf);
         Do("wait 1.5");
         Assert.False(defence.activeSelf);
+        Do("wait 7.5", "click Skill_HomeDefense", "wait 1.1");
+        Assert.Equal(0, TheCoinAndGem.Instance.SKILL_DEFENSE);
+        Assert.Contains(defence.GetComponent<Skill_HomeDefense>().m_arrExplosion, b => b.activeSelf);
+        Do("wait 1.5");
+        Assert.False(defence.activeSelf);
 
         TheCoinAndGem.Instance.SKILL_EXPLOSION = 0;
         Do("click Skill_Coin");
@@ -200,7 +217,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J28_ThePanelLevelsUpItsUnitBelowLevel6SellsItAndHides()
+    public void J28_ThePanelLevelsUpItsUnitBelowLevel6WithCoinsOrAGemSellsItAndHides()
     {
         ToLevel(1);
         Do("click Tutorial_Skip", "wait 0.1");
@@ -211,7 +228,8 @@ public class UnitTests : GameTest
         Do("click Panel_LevelUp");
         Assert.True(Get<Screen_Shop>("Screen_Shop").m_bUpgrade);
         Assert.Equal(ThePlayer.LEVEL.Level_2, guard.m_eLevel);
-        Do("click Shop_Close");
+        Do("click Shop_Buy");
+        Assert.Equal((ThePlayer.LEVEL.Level_3, 9, 19), (guard.m_eLevel, TheCoinAndGem.Instance.GetGemUser(), Coins));
         guard.m_eLevel = ThePlayer.LEVEL.Level_6;
         Main_Gameplay.Instance.m_iCurrentCoin = 100;
         Do("click Panel_LevelUp");
