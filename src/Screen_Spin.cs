@@ -110,22 +110,22 @@ public class Screen_Spin : MonoBehaviour
 		if(pAngle < 45) {
 			Debug.Log("Gift 1");
 			CallTrack(0);
-			StartCoroutine(IE_AddGem(2));
+			TheBarTop.Instance.StartCoroutine(IE_AddGem(2));
 		} else if(pAngle >= 45 && pAngle < 90) {
 			Debug.Log("Gift 2");
 			CallTrack(1);
 		} else if(pAngle >= 90 && pAngle < 135) {
 			Debug.Log("Gift 3");
 			CallTrack(2);
-			StartCoroutine(IE_AddGem(10));
+			TheBarTop.Instance.StartCoroutine(IE_AddGem(10));
 		} else if(pAngle >= 135 && pAngle < 180) {
 			Debug.Log("Gift 4");
 			CallTrack(3);
-			StartCoroutine(IE_AddGem(15));
+			TheBarTop.Instance.StartCoroutine(IE_AddGem(15));
 		} else if(pAngle >= 180 && pAngle < 225) {
 			Debug.Log("Gift 5");
 			CallTrack(4);
-			StartCoroutine(IE_AddGem(50));
+			TheBarTop.Instance.StartCoroutine(IE_AddGem(50));
 		} else if(pAngle >= 225 && pAngle < 270) {
 			Debug.Log("Gift 6");
 			CallTrack(5);
@@ -140,7 +140,8 @@ public class Screen_Spin : MonoBehaviour
 	
 	IEnumerator		IE_AddGem	  (int Gem)
 	{
-		// Gems are added one second after the wheel stops and saved at once.
+		// Gems are added one second after the wheel stops and saved at once; the top bar runs this,
+		// so closing the popup meanwhile does not lose them.
 		yield return new WaitForSeconds(1f);
 		TheCoinAndGem.Instance.GEM_USER				+= Gem;
 		TheCoinAndGem.Instance.SaveGemUser(TheCoinAndGem.Instance.GEM_USER);

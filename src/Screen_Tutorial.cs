@@ -25,9 +25,11 @@ public class Screen_Tutorial : MonoBehaviour
 
     private void OnEnable()
     {
-        // Each time the screen opens it restarts at page 0 and is moved last among its siblings so
-        // it draws over the rest of the UI.
+        // Each time the screen opens it restarts at page 0, sprite and caption, and is moved last
+        // among its siblings so it draws over the rest of the UI.
         m_fIndex = 0;
+        m_imSprite.sprite = m_arrSpriteTutorial[m_fIndex];
+        m_txtContent.text = "HOW TO GET OUR SOLDIERS !";
         transform.SetAsLastSibling();
     }
 

@@ -20,9 +20,10 @@ public class TheHomeOfLevel : MonoBehaviour {
 			// fires once hearts run out.
 			if (Main_Gameplay.Instance.m_iCurrentHeart <= 0) {
 				Main_Gameplay.Instance.m_iCurrentHeart = 0;
-				TheGameStatus.Instance.m_eGamestatus = TheGameStatus.GAME_STATUS.Losing;
-				TheGameStatus.Instance.SetGameStatus ();
-				
+				if (TheGameStatus.Instance.m_eGamestatus != TheGameStatus.GAME_STATUS.Losing) {
+					TheGameStatus.Instance.m_eGamestatus = TheGameStatus.GAME_STATUS.Losing;
+					TheGameStatus.Instance.SetGameStatus ();
+				}
 			}
 			TheAudio.Instance_So.HomeLostBlood(0.8f);
 			Main_Gameplay.Instance.m_txtCurrentHeart.text = Main_Gameplay.Instance.m_iCurrentHeart.ToString();

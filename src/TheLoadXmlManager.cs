@@ -13,11 +13,12 @@ public class TheLoadXmlManager : MonoBehaviour
 		_xmlDoc.XmlResolver = null;
 
 
-		// A load failure is swallowed; the DocumentElement access below then throws instead.
+		// A load failure is thrown again with the level resource it could not read.
 		try {
 			_textAsset = (TextAsset)Resources.Load (PathOfDataGame(), typeof(TextAsset));
 			_xmlDoc.LoadXml (_textAsset.text);
-		} catch {
+		} catch (System.Exception e) {
+			throw new System.IO.InvalidDataException ("Level data " + PathOfDataGame () + " could not be read", e);
 		}
 
 		//start load

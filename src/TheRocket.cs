@@ -47,9 +47,9 @@ public class TheRocket : MonoBehaviour
         if (m_tranThis.position == m_vTarget)
         {
             TheAudio.Instance_So.Explosion();
-            // The enemy is looked up again on impact; a target killed in flight is inactive and
-            // is not hit again.
-            _mtheEnemy = m_tranTarget.GetComponent<TheEnemy>();
+            // The enemy is looked up again on impact; a target destroyed in flight is none, and one
+            // killed in flight is inactive and is not hit again.
+            _mtheEnemy = m_tranTarget != null ? m_tranTarget.GetComponent<TheEnemy>() : null;
             if (_mtheEnemy != null && _mtheEnemy.gameObject.activeSelf)
             {
                 _mtheEnemy.HitButllet(m_PlayerShotMe.m_iDamBullet);

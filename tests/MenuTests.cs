@@ -178,16 +178,32 @@ public class MenuTests : GameTest
         Assert.Contains("\"- 5\"", Do("show"));
         Do("click Spin_Go");
         Assert.Equal(5, TheCoinAndGem.Instance.GEM_USER);
-        int sector = -1;
-        for (int i = 0; i < 170 && sector < 0; i++)
+        int Stop()
         {
-            Do("wait 0.1");
-            sector = Enumerable.Range(0, 8).FirstOrDefault(k => Find("Track_" + (k + 1)).transform.localScale.x > 1.2f, -1);
+            int sector = -1;
+            for (int i = 0; i < 170 && sector < 0; i++)
+            {
+                Do("wait 0.1");
+                sector = Enumerable.Range(0, 8).FirstOrDefault(k => Find("Track_" + (k + 1)).transform.localScale.x > 1.2f, -1);
+            }
+            return sector;
         }
+        int[] prize = { 2, 0, 10, 15, 50, 0, 0, 0 };
+        int sector = Stop();
         Assert.Equal(5, TheCoinAndGem.Instance.GEM_USER);
         Assert.Equal(sector, (int)(Find("Wheel").transform.eulerAngles.z / 45));
         Do("wait 1.1");
-        Assert.Equal(5 + new[] { 2, 0, 10, 15, 50, 0, 0, 0 }[sector], TheCoinAndGem.Instance.GetGemUser());
+        Assert.Equal(5 + prize[sector], TheCoinAndGem.Instance.GetGemUser());
+
+        // Closed within the second after it stops, the wheel still pays its gem sector.
+        for (int spin = 0, won = 0; won == 0 && spin < 20; spin++)
+        {
+            TheCoinAndGem.Instance.GEM_USER = 100;
+            Do("click Spin_Go");
+            won = prize[Stop()];
+            Do("click Spin_Close", "wait 1.1", "click Bar_Spin");
+            Assert.Equal(95 + won, TheCoinAndGem.Instance.GetGemUser());
+        }
 
         TheCoinAndGem.Instance.GEM_USER = 4;
         Do("click Spin_Go");
