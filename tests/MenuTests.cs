@@ -178,18 +178,10 @@ public class MenuTests : GameTest
         Assert.Contains("\"- 5\"", Do("show"));
         Do("click Spin_Go");
         Assert.Equal(5, TheCoinAndGem.Instance.GEM_USER);
-        int Stop()
-        {
-            int sector = -1;
-            for (int i = 0; i < 170 && sector < 0; i++)
-            {
-                Do("wait 0.1");
-                sector = Enumerable.Range(0, 8).FirstOrDefault(k => Find("Track_" + (k + 1)).transform.localScale.x > 1.2f, -1);
-            }
-            return sector;
-        }
+        int Sector() => Enumerable.Range(0, 8).FirstOrDefault(k => Find("Track_" + (k + 1)).transform.localScale.x > 1.2f, -1);
         int[] prize = { 2, 0, 10, 15, 50, 0, 0, 0 };
-        int sector = Stop();
+        RunUntil(() => Sector() >= 0, 17);
+        int sector = Sector();
         Assert.Equal(5, TheCoinAndGem.Instance.GEM_USER);
         Assert.Equal(sector, (int)(Find("Wheel").transform.eulerAngles.z / 45));
         Do("wait 1.1");
@@ -200,7 +192,8 @@ public class MenuTests : GameTest
         {
             TheCoinAndGem.Instance.GEM_USER = 100;
             Do("click Spin_Go");
-            won = prize[Stop()];
+            RunUntil(() => Sector() >= 0, 17);
+            won = prize[Sector()];
             Do("click Spin_Close", "wait 1.1", "click Bar_Spin");
             Assert.Equal(95 + won, TheCoinAndGem.Instance.GetGemUser());
         }
