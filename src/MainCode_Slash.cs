@@ -15,6 +15,6 @@ public class MainCode_Slash : MonoBehaviour {
 	}
 
 	public void ChangeOtherScene() {
-		SceneManager.LoadScene ("Menu");
+		SceneManager.LoadScene (TheConstDefine.NAME_SCENE_MENU);
 	}
 }

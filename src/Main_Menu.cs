@@ -24,7 +24,7 @@ public class Main_Menu : MonoBehaviour {
 		// every frame after that until the scene changes.
 		if (m_fTimeWait <= 0f && InitDataToSDAndroid.Instance.m_bLoadDataDone)
 		{
-			SceneManager.LoadScene("WorldSelection");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION);
 		}
 	}
 }

@@ -55,13 +55,13 @@ public class Screen_Lose : MonoBehaviour
 			AndroidTool.single.Ad2Func();
 
 			TheAudio.Instance_So.Click(1f);
-			SceneManager.LoadScene("Gameplay");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_GAMEPLAY);
 		}else if(pButton == m_buLevelSelection || pButton == m_buLevelSelection2) {
 			TheAudio.Instance_So.Click(1f);
-			SceneManager.LoadScene("LevelSelection");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION);
 		}else if(pButton == m_buMenu) {
 			TheAudio.Instance_So.Click(1f);
-			SceneManager.LoadScene("WorldSelection");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION);
 		}else if(pButton == m_WathchVideo) {
 			TheAudio.Instance_So.Click(1f);
 			AndroidTool.single.CallAdEvent(AndroidToolEnum.WatchVideo, () => StartCoroutine(ReloadGameplay_WatchAds(2f)));

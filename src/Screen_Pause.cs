@@ -51,15 +51,15 @@ public class Screen_Pause : MonoBehaviour
 		}else if(pButton == m_buRestart) {
 			TheAudio.Instance_So.Click(1f);
 			Time.timeScale = 1f;
-			SceneManager.LoadScene("Gameplay");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_GAMEPLAY);
 		}else if(pButton == m_buLevelSelection) {
 			TheAudio.Instance_So.Click(1f);
 			Time.timeScale = 1f;
-			SceneManager.LoadScene("LevelSelection");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION);
 		}else if(pButton == m_buMenu) {
 			TheAudio.Instance_So.Click(1f);
 			Time.timeScale = 1f;
-			SceneManager.LoadScene("WorldSelection");
+			SceneManager.LoadScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION);
 		}else if(pButton == m_buMusic) {
 			TheAudio.Instance_So.Click(1f);
 			// Mutes the tagged music source based on the shared music player's current state;

@@ -122,7 +122,7 @@ public class Screen_Setting : MonoBehaviour
 		// so nothing stale stays in memory.
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.Save();
-		SceneManager.LoadScene("Menu");
+		SceneManager.LoadScene(TheConstDefine.NAME_SCENE_MENU);
 	}
 	
 	void	OnEnable ()

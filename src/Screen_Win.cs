@@ -59,19 +59,19 @@ public class Screen_Win : MonoBehaviour
             AndroidTool.single.Ad2Func();
 
             TheAudio.Instance_So.Click(1);
-            SceneManager.LoadScene("Gameplay");
+            SceneManager.LoadScene(TheConstDefine.NAME_SCENE_GAMEPLAY);
         }
         else if(pButton == m_buLevelSelection)
         {
             AndroidTool.single.Ad2Func();
 
             TheAudio.Instance_So.Click(1);
-            SceneManager.LoadScene("LevelSelection");
+            SceneManager.LoadScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION);
         }
         else if(pButton == m_buMenu)
         {
             TheAudio.Instance_So.Click(1);
-            SceneManager.LoadScene("WorldSelection");
+            SceneManager.LoadScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION);
         }
     }
 

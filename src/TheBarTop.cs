@@ -104,13 +104,13 @@ public class TheBarTop : MonoBehaviour
                 case BACK_SCENE.WorlSelection:
                     break;
                 case BACK_SCENE.Menu:
-                    SceneManager.LoadScene("Menu");
+                    SceneManager.LoadScene(TheConstDefine.NAME_SCENE_MENU);
                     break;
                 case BACK_SCENE.LevelSelection:
-                    SceneManager.LoadScene("WorldSelection");
+                    SceneManager.LoadScene(TheConstDefine.NAME_SCENE_WORLD_SELECTION);
                     break;
                 case BACK_SCENE.Gameplay:
-                    SceneManager.LoadScene("Gameplay");
+                    SceneManager.LoadScene(TheConstDefine.NAME_SCENE_GAMEPLAY);
                     break;
             }
 

@@ -82,7 +82,7 @@ public class TheButtonLevel : MonoBehaviour
             TheAudio.Instance_So.Click(1);
             // Stored 0-based for the gameplay scene.
             TheIndexLevelManager.INDEX_LEVEL = m_iIndexLevel-1;
-            SceneManager.LoadScene("Gameplay");
+            SceneManager.LoadScene(TheConstDefine.NAME_SCENE_GAMEPLAY);
             AndroidTool.single.OpenGame();
 
         }

@@ -68,7 +68,7 @@ public class TheWorldSelec : MonoBehaviour
         {
             TheAudio.Instance_So.Click();
             TheIndexLevelManager.INDEX_WORKD = m_iIndex;
-            SceneManager.LoadScene("LevelSelection");
+            SceneManager.LoadScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION);
             AndroidTool.single.Ad2Func();
         }
         else
@@ -83,7 +83,7 @@ public class TheWorldSelec : MonoBehaviour
     {
         TheAudio.Instance_So.Click();
         TheIndexLevelManager.INDEX_WORKD = m_iIndex;
-        SceneManager.LoadScene("LevelSelection");
+        SceneManager.LoadScene(TheConstDefine.NAME_SCENE_LEVEL_SELECTION);
     }
     
 
