@@ -32,8 +32,8 @@ public class Main_ChoosingPlayer : MonoBehaviour {
                 shop.m_bUpgrade = true;
                 Main_Gameplay.Instance.m_thePlayerChoosingProperties = temp_thePlayer;
                 TheGameStatus.Instance.m_objShop.SetActive(true);
-                shop.m_iGemToBuy = 1;
-                shop.m_txtButGem.text = 1.ToString();
+                shop.m_iGemToBuy = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS;
+                shop.m_txtButGem.text = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS.ToString();
                 TheBarTop.Instance.m_txtGem.text = TheCoinAndGem.Instance.GEM_USER.ToString();
             }
         }

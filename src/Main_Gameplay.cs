@@ -60,13 +60,13 @@ public class Main_Gameplay : MonoBehaviour
         // leaves m_iDifficult at 0, so there is no difficulty bonus.
         switch (TheGameConfig.GAME_DIFFICULT)
         {
-            case 0:
+            case (int)E_Difficult.EASY:
                 m_iDifficult = TheGameConfig.GAME_DIFFICULT_EASY;
                 break;
-            case 1:
+            case (int)E_Difficult.NOMAL:
                 m_iDifficult = TheGameConfig.GAME_DIFFICULT_NORMAL;
                 break;
-            case 2:
+            case (int)E_Difficult.HARD:
                 m_iDifficult = TheGameConfig.GAME_DIFFICULT_HARD;
                 break;
         }

@@ -10,8 +10,8 @@ public class Skill_LevelUp : MonoBehaviour
         if (other.gameObject.tag == "isPlayer")
         {
             pThePlayer = other.gameObject.GetComponent<ThePlayer>();
-            // Levels stop rising at Level_7, the last value (6) of the enum.
-            if ((int)pThePlayer.m_eLevel < 6)
+            // Levels stop rising at Level_7, the last value of the enum.
+            if (pThePlayer.m_eLevel < ThePlayer.LEVEL.Level_7)
             {
                 pThePlayer.m_eLevel++;
                 pThePlayer.SetLevelForPlayer();
