@@ -18,7 +18,7 @@ public class ExplosionShadow : MonoBehaviour
     void Update()
     {
         m_fTime -= Time.deltaTime;
-        m_spriteRenderer.color = Color.white * m_fTime * 1.0f / m_fSetTime;
+        m_spriteRenderer.color = Color.white * m_fTime / m_fSetTime;
         if (m_fTime <= 0)
         {
             m_fTime = m_fSetTime;

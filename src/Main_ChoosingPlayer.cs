@@ -42,7 +42,7 @@ public class Main_ChoosingPlayer : MonoBehaviour {
     {
         Main_Gameplay.Instance.AddCoinAndShowOutText(this.m_objPlayer.GetComponent<ThePlayer>().m_iPriceToSellMe);
 
-        GameObject temp_gameObject = (GameObject)Instantiate(m_objPlayerPos, m_objPlayer.transform.position, Quaternion.identity);
+        Instantiate(m_objPlayerPos, m_objPlayer.transform.position, Quaternion.identity);
         m_objPlayer.gameObject.SetActive(false);
         this.gameObject.SetActive(false);
     }

@@ -55,7 +55,7 @@ public class Main_Gameplay : MonoBehaviour
         int pIndex = TheIndexLevelManager.INDEX_WORKD;
         // Level prefabs sit under 1-based folder and file names, so world index 0 and level index
         // 0 load Data/Levels/World_1/Level_1.
-        GameObject pLevelDesign_1 = (GameObject)Instantiate(Resources.Load<GameObject>("Data/Levels/World_" + (pIndex+1) + "/Level_" + (TheIndexLevelManager.INDEX_LEVEL+1)));
+        Instantiate(Resources.Load<GameObject>("Data/Levels/World_" + (pIndex+1) + "/Level_" + (TheIndexLevelManager.INDEX_LEVEL+1)));
         // Maps the saved difficulty index 0 to 2 onto its health multiplier. Any other value
         // leaves m_iDifficult at 0, so there is no difficulty bonus.
         switch (TheGameConfig.GAME_DIFFICULT)
@@ -125,9 +125,6 @@ public class Main_Gameplay : MonoBehaviour
            
 
             m_objBoardWave.SetActive(true);
-
-            int m_iIIIINumOfWave_1 = m_iCurrentWave;
-            int m_iIIIINumOfWave_2 = m_thePrefabLevel.m_iIIIINumOfWave - 1;
 
             TheAudio.Instance_So.MoveBoard(1f);
             m_thePrefabLevel.ResetArrBoolCheckFullRoad();
@@ -285,7 +282,7 @@ public class Main_Gameplay : MonoBehaviour
                 {
 
 
-                    pEnemy = (GameObject)Instantiate(m_objEnemy, new Vector2(40, 40), Quaternion.identity);
+                    pEnemy = Instantiate(m_objEnemy, new Vector2(40, 40), Quaternion.identity);
                     m_pTheEnemy = pEnemy.GetComponent<TheEnemy>();
 
 
@@ -333,7 +330,7 @@ public class Main_Gameplay : MonoBehaviour
                     m_pTheEnemy.m_iHeart += (int)(m_pHesoBlood * m_iCurrentWave);
                     // Each (int) cast truncates, so small fractions from a low base heart or
                     // factor are lost.
-                    m_pTheEnemy.m_iHeart += (int)(m_pTheEnemy.m_iHeart*1.0f * m_iDifficult);
+                    m_pTheEnemy.m_iHeart += (int)(m_pTheEnemy.m_iHeart * m_iDifficult);
                     m_pTheEnemy.m_iHeart = (int)(m_pTheEnemy.m_iHeart * m_iBallandFactor);
 
                 }
@@ -478,7 +475,7 @@ public class Main_Gameplay : MonoBehaviour
             }
 
             // Greys out the button once the cap is reached by this upgrade.
-            if (m_thePlayerChoosingProperties.GetComponent<ThePlayer>().m_eLevel == ThePlayer.LEVEL.Level_7)
+            if (m_thePlayerChoosingProperties.m_eLevel == ThePlayer.LEVEL.Level_7)
             {
                 m_objPopupProperties.transform.Find("Button_LevelUp").GetComponent<Image>().color = Color.gray;
             }
@@ -487,7 +484,7 @@ public class Main_Gameplay : MonoBehaviour
         }
 
         // The damage bar is scaled against 500, so 250 damage shows as half full.
-        m_imaPropertieBarDam.fillAmount = m_thePlayerChoosingProperties.m_iDamBullet * 1.0f / 500f;
+        m_imaPropertieBarDam.fillAmount = m_thePlayerChoosingProperties.m_iDamBullet / 500f;
     }
 
     
@@ -512,7 +509,7 @@ public class Main_Gameplay : MonoBehaviour
             m_objPopupProperties.transform.Find("Button_LevelUp").GetComponent<Image>().color = Color.white;
         }
         m_txtPropertieNamePlayer.text = m_thePlayerChoosingProperties.m_strNamePlayer;
-        m_imaPropertieBarDam.fillAmount = m_thePlayerChoosingProperties.m_iDamBullet * 1.0f / 500f;
+        m_imaPropertieBarDam.fillAmount = m_thePlayerChoosingProperties.m_iDamBullet / 500f;
     }
 
     private void Choosing()

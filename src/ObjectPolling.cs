@@ -94,7 +94,7 @@ public class ObjectPolling : MonoBehaviour {
 	void Init_LevelUp (int p_iNumber) {
 		m_arrEffLevelUp = new GameObject[p_iNumber];
 		for (int i = 0; i < m_arrEffLevelUp.Length; i++) {
-			m_arrEffLevelUp [i] = Instantiate (m_objEffLevelUp, (Vector3)HIDE_POSION, Quaternion.identity);
+			m_arrEffLevelUp [i] = Instantiate (m_objEffLevelUp, HIDE_POSION, Quaternion.identity);
 			m_arrEffLevelUp [i].transform.SetParent (this.transform);
 		}
 	}

@@ -12,13 +12,13 @@ public class Screen_Loading : MonoBehaviour
 
 	void Update ()
 	{
-		m_fTime -= Time.deltaTime * 1f;
+		m_fTime -= Time.deltaTime;
 		if (m_fTime <= 0f) {
 			Destroy (gameObject);
 		}
 
 		// Alpha follows the remaining seconds, so a start time above 1 stays fully opaque until it
 		// drops below 1.
-		GetComponent<Image> ().color = Color.black * m_fTime * 1f;
+		GetComponent<Image> ().color = Color.black * m_fTime;
 	}
 }

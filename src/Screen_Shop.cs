@@ -50,21 +50,20 @@ public class Screen_Shop : MonoBehaviour
 				TheBarTop.Instance.TurnOnAnimationText(m_iGemToBuy,false);
 				TheBarTop.Instance.ShowGem();
 				
-				ThePlayer.LEVEL	plvl					= Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel;
 				// Increments the level enum by one; the button turns gray at Level_7 but is not
 				// disabled here.
-				Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel = plvl + 1;
+				Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel++;
 				
 				Main_Gameplay.Instance.m_thePlayerChoosingProperties.SetLevelForPlayer();
 				
-				if(Main_Gameplay.Instance.m_thePlayerChoosingProperties.GetComponent<ThePlayer>().m_eLevel == ThePlayer.LEVEL.Level_7){
+				if(Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel == ThePlayer.LEVEL.Level_7){
 					Main_Gameplay.Instance.m_objPopupProperties.transform.Find("Button_LevelUp").GetComponent<Image>().color = Color.gray;
 				}
 				
 				if(Main_Gameplay.Instance.m_thePlayerChoosingProperties){
 					// Damage bar fills against a maximum of 500, e.g. 125 damage gives a quarter
 					// bar.
-					Main_Gameplay.Instance.m_imaPropertieBarDam.fillAmount	= Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_iDamBullet * 1f / 500f;
+					Main_Gameplay.Instance.m_imaPropertieBarDam.fillAmount	= Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_iDamBullet / 500f;
 				}
 				
 				gameObject.SetActive(false);

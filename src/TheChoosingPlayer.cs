@@ -83,7 +83,7 @@ public class TheChoosingPlayer : MonoBehaviour
             // false marks a unit purchase.
             myShop.m_iGemToBuy = m_iGemPrice;
             myShop.m_bUpgrade = false;
-            myShop.theChoosingPlayer = this.GetComponent<TheChoosingPlayer>();
+            myShop.theChoosingPlayer = this;
 
             myShop.m_txtButGem.text = m_iGemPrice.ToString();
             // Refreshes the gem label from memory, not storage, so GEM_USER must already match the
@@ -109,32 +109,32 @@ public class TheChoosingPlayer : MonoBehaviour
         {
             case PLAYER_TYPE.Soldier_1:
                 {
-                    GameObject objSoldier1 = Instantiate(Main_Gameplay.Instance.m_objPlayerSoldier_1, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
+                    Instantiate(Main_Gameplay.Instance.m_objPlayerSoldier_1, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
                     break;
                 }
             case PLAYER_TYPE.Soldier_2:
                 {
-                    GameObject objSoldier1 = Instantiate(Main_Gameplay.Instance.m_objPlayerSoldier_2, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
+                    Instantiate(Main_Gameplay.Instance.m_objPlayerSoldier_2, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
                     break;
                 }
             case PLAYER_TYPE.Soldier_3:
                 {
-                    GameObject objSoldier1 = Instantiate(Main_Gameplay.Instance.m_objPlayerSoldier_3, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
+                    Instantiate(Main_Gameplay.Instance.m_objPlayerSoldier_3, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
                     break;
                 }
             case PLAYER_TYPE.Canon:
                 {
-                    GameObject objSoldier1 = Instantiate(Main_Gameplay.Instance.m_objPlayerCanon, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
+                    Instantiate(Main_Gameplay.Instance.m_objPlayerCanon, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
                     break;
                 }
             case PLAYER_TYPE.CanonAirplane:
                 {
-                    GameObject objSoldier1 = Instantiate(Main_Gameplay.Instance.m_PlayerCanonAirPlane, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
+                    Instantiate(Main_Gameplay.Instance.m_PlayerCanonAirPlane, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
                     break;
                 }
             case PLAYER_TYPE.Rocket:
                 {
-                    GameObject objSoldier1 = Instantiate(Main_Gameplay.Instance.m_PlayerRockKet, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
+                    Instantiate(Main_Gameplay.Instance.m_PlayerRockKet, Main_Gameplay.Instance.m_objPlaceToBuildPlayer.transform.position, Quaternion.identity);
                     break;
                 }
         }

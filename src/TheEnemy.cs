@@ -118,7 +118,7 @@ public class TheEnemy : MonoBehaviour
             if (m_tranShadow != null) m_tranShadow.position = (Vector2)m_tranRender.position + m_vShadow;
             // Animation speed follows the freeze factor, e.g. 0.5 halves walk animation in step
             // with movement.
-            if (m_ani) m_ani.speed = 1 * TheSkillManager.Instance.m_fHeSo_Freeze;
+            if (m_ani) m_ani.speed = TheSkillManager.Instance.m_fHeSo_Freeze;
         }
     }
     /// <summary>

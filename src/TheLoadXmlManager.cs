@@ -15,7 +15,7 @@ public class TheLoadXmlManager : MonoBehaviour
 
 		// A load failure is thrown again with the level resource it could not read.
 		try {
-			_textAsset = (TextAsset)Resources.Load (PathOfDataGame(), typeof(TextAsset));
+			_textAsset = Resources.Load<TextAsset> (PathOfDataGame());
 			_xmlDoc.LoadXml (_textAsset.text);
 		} catch (System.Exception e) {
 			throw new System.IO.InvalidDataException ("Level data " + PathOfDataGame () + " could not be read", e);

@@ -9,10 +9,8 @@ public class ThePathDataManager : MonoBehaviour {
 	}
 	public static string GetPath_UserData(int _indexOfWorld)
 	{
-		string _str = string.Empty;
 		// User progress is written under persistentDataPath, which survives app updates, unlike
 		// Resources.
-		_str = Application.persistentDataPath+"/" + "UserData_" +  (_indexOfWorld+1) + ".xml";
-		return _str;
+		return Application.persistentDataPath+"/" + "UserData_" +  (_indexOfWorld+1) + ".xml";
 	}
 }
