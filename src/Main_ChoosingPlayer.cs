@@ -17,20 +17,20 @@ public class Main_ChoosingPlayer : MonoBehaviour {
     }
     public void Bu_LevelUp(int pPrice = 20)
     {
-        ThePlayer temp_thePlayer = m_objPlayer.GetComponent<ThePlayer>();
-        if (temp_thePlayer.m_eLevel < ThePlayer.LEVEL.Level_6)
+        ThePlayer pThePlayer = m_objPlayer.GetComponent<ThePlayer>();
+        if (pThePlayer.m_eLevel < ThePlayer.LEVEL.Level_6)
         {
             if (pPrice <= Main_Gameplay.Instance.m_iCurrentCoin)
             {
-                temp_thePlayer.m_eLevel++;
-                temp_thePlayer.SetLevelForPlayer();
+                pThePlayer.m_eLevel++;
+                pThePlayer.SetLevelForPlayer();
                 Main_Gameplay.Instance.AddCoinAndShowOutText(-pPrice);
             }
             else
             {
                 var shop = TheGameStatus.Instance.m_objShop.GetComponent<Screen_Shop>();
                 shop.m_bUpgrade = true;
-                Main_Gameplay.Instance.m_thePlayerChoosingProperties = temp_thePlayer;
+                Main_Gameplay.Instance.m_thePlayerChoosingProperties = pThePlayer;
                 TheGameStatus.Instance.m_objShop.SetActive(true);
                 shop.m_iGemToBuy = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS;
                 shop.m_txtButGem.text = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS.ToString();

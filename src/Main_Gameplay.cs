@@ -57,17 +57,17 @@ public class Main_Gameplay : MonoBehaviour
         // 0 load Data/Levels/World_1/Level_1.
         Instantiate(Resources.Load<GameObject>("Data/Levels/World_" + (pIndex+1) + "/Level_" + (TheIndexLevelManager.INDEX_LEVEL+1)));
         // Maps the saved difficulty index 0 to 2 onto its health multiplier. Any other value
-        // leaves m_iDifficult at 0, so there is no difficulty bonus.
+        // leaves m_fDifficult at 0, so there is no difficulty bonus.
         switch (TheGameConfig.GAME_DIFFICULT)
         {
             case (int)E_Difficult.EASY:
-                m_iDifficult = TheGameConfig.GAME_DIFFICULT_EASY;
+                m_fDifficult = TheGameConfig.GAME_DIFFICULT_EASY;
                 break;
             case (int)E_Difficult.NOMAL:
-                m_iDifficult = TheGameConfig.GAME_DIFFICULT_NORMAL;
+                m_fDifficult = TheGameConfig.GAME_DIFFICULT_NORMAL;
                 break;
             case (int)E_Difficult.HARD:
-                m_iDifficult = TheGameConfig.GAME_DIFFICULT_HARD;
+                m_fDifficult = TheGameConfig.GAME_DIFFICULT_HARD;
                 break;
         }
     }
@@ -144,17 +144,17 @@ public class Main_Gameplay : MonoBehaviour
                 }
                
 
-                int m_iCheckIndex = 1;
-                int m_iIIIIRandomEnemy;
+                int iRoadNumber = 1;
+                int iRandomNumEnemy;
                 int k;
-                // Picks the first road not yet used this wave and marks it used. m_iCheckIndex
+                // Picks the first road not yet used this wave and marks it used. iRoadNumber
                 // ends one above the count of roads already taken, which gives the Road_1 to
                 // Road_4 number used below.
                 for (k = 0; k < m_thePrefabLevel.m_iIIIINumOfRoad; k++)
                 {
                     if (m_thePrefabLevel.m_arrRoadFullCheck[k])
                     {
-                        m_iCheckIndex++;
+                        iRoadNumber++;
                     }
                     if (!m_thePrefabLevel.m_arrRoadFullCheck[k])
                     {
@@ -166,18 +166,18 @@ public class Main_Gameplay : MonoBehaviour
 
                 
 
-                m_iIIIIRandomEnemy = 0;
-                int iRandomNumEnemyInForOfRoad;
+                iRandomNumEnemy = 0;
+                int iDraw;
                 if (m_iCurrentWave == 0)
                 {
-                    m_iIIIIRandomEnemy = Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MAX);
+                    iRandomNumEnemy = Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MAX);
                     m_objEnemy = m_thePrefabLevel.m_listEnemyOnThisLevel[0];
                 }
                 else
                 {
                     // Up to 10 draws try to avoid the same airplane prefab twice in a row. If all
                     // 10 hit that airplane, the last draw is kept anyway.
-                    for (iRandomNumEnemyInForOfRoad = 0; iRandomNumEnemyInForOfRoad < 10; iRandomNumEnemyInForOfRoad++)
+                    for (iDraw = 0; iDraw < 10; iDraw++)
                     {
                         m_objEnemy = m_thePrefabLevel.m_listEnemyOnThisLevel[Random.Range(0, m_thePrefabLevel.m_listEnemyOnThisLevel.Count)];
                         if (m_objEnemy.tag != "isEnemy_Airplane")
@@ -202,13 +202,13 @@ public class Main_Gameplay : MonoBehaviour
                     // and drops it out of the speed and health switch below.
                     if (m_objEnemy.name == "Soldier")
                     {
-                        m_iIIIIRandomEnemy = Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MAX);
+                        iRandomNumEnemy = Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MAX);
 
                     }
                     else
                     {
                         TheAudio.Instance_Mu.Sound_TankMove();
-                        m_iIIIIRandomEnemy = Random.Range(TheGameConfig.NUM_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_ENEMY_EVERY_WAVE_MAX);
+                        iRandomNumEnemy = Random.Range(TheGameConfig.NUM_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_ENEMY_EVERY_WAVE_MAX);
 
                     }
 
@@ -278,7 +278,7 @@ public class Main_Gameplay : MonoBehaviour
                 }
                 // The bound is inclusive, so a road spawns one more enemy than the rolled count: a
                 // roll of 4 gives 5 enemies, and a roll of 0 still spawns one.
-                for (int iCUrrentCHiRanDom = 0; iCUrrentCHiRanDom <= m_iIIIIRandomEnemy; iCUrrentCHiRanDom++)
+                for (int iIndexEnemy = 0; iIndexEnemy <= iRandomNumEnemy; iIndexEnemy++)
                 {
 
 
@@ -294,7 +294,7 @@ public class Main_Gameplay : MonoBehaviour
                     {
                         // Ground enemies take the road chosen above. An index of 5 or more leaves
                         // m_eRoad at its default.
-                        switch (m_iCheckIndex)
+                        switch (iRoadNumber)
                         {
                             case 1:
                                 m_pTheEnemy.m_eRoad = TheEnemy.ROAD.Road_1;
@@ -320,7 +320,7 @@ public class Main_Gameplay : MonoBehaviour
                         m_pTheEnemy.transform.SetParent(m_tranGroupEnemy);
                         // Enemies on one road start staggered: the k-th starts moving after 0.5 +
                         // k * delay seconds, so with a delay of 2 the third (k = 2) waits 4.5 s.
-                        m_pTheEnemy.m_fDelayMove = 0.5f + m_fTimeDelayMove * iCUrrentCHiRanDom;
+                        m_pTheEnemy.m_fDelayMove = 0.5f + m_fTimeDelayMove * iIndexEnemy;
                     }
 
                     // Health scaling runs in a fixed order: a flat per-wave bonus, then a
@@ -330,7 +330,7 @@ public class Main_Gameplay : MonoBehaviour
                     m_pTheEnemy.m_iHeart += (int)(m_pHesoBlood * m_iCurrentWave);
                     // Each (int) cast truncates, so small fractions from a low base heart or
                     // factor are lost.
-                    m_pTheEnemy.m_iHeart += (int)(m_pTheEnemy.m_iHeart * m_iDifficult);
+                    m_pTheEnemy.m_iHeart += (int)(m_pTheEnemy.m_iHeart * m_fDifficult);
                     m_pTheEnemy.m_iHeart = (int)(m_pTheEnemy.m_iHeart * m_iBallandFactor);
 
                 }
@@ -521,15 +521,15 @@ public class Main_Gameplay : MonoBehaviour
     {
         m_objGroupPlayer.SetActive(true);
        
-        TheTimeLife m_pTheTimeLife = Instance.m_objGroupPlayer.GetComponent<TheTimeLife>();
-        m_pTheTimeLife.m_fTime = m_pTheTimeLife.m_fTimeLife;
-        TheTimeLife m_pTheTimeLifeCircle = Instance.m_objCircle.GetComponent<TheTimeLife>();
-        m_pTheTimeLifeCircle.m_fTime = m_pTheTimeLifeCircle.m_fTimeLife;
+        TheTimeLife pTheTimeLife = Instance.m_objGroupPlayer.GetComponent<TheTimeLife>();
+        pTheTimeLife.m_fTime = pTheTimeLife.m_fTimeLife;
+        TheTimeLife pTheTimeLifeCircle = Instance.m_objCircle.GetComponent<TheTimeLife>();
+        pTheTimeLifeCircle.m_fTime = pTheTimeLifeCircle.m_fTimeLife;
         Instance.m_objCircle.SetActive(true);
         Instance.m_objCircle.transform.position = m_raycastHit.collider.transform.position;
     }
     private TheEnemy m_pTheEnemy;
-    private float m_iDifficult;
+    private float m_fDifficult;
     public int m_pHesoBlood;
     public ThePlayer m_thePlayerChoosingProperties;
     public GameObject m_objPlayerPos;

@@ -14,8 +14,8 @@ public class Screen_Spin : MonoBehaviour
 	public 		Transform		m_objSpine;
 	private		float			m_fAngle;
 	public		Text			m_txtTextOnButtonSpin;
-	private		float			m_pNewTime;
-	private		float			m_pSpine;
+	private		float			m_fSpeed;
+	private		float			m_fSpinScale;
 
 	public GameObject[]			m_arrTrack = new GameObject[8];
 	public Text					m_txtButtonSpin;
@@ -43,14 +43,14 @@ public class Screen_Spin : MonoBehaviour
 		if (m_bSpinning == true) {
 			// Speed falls 0.3 per second, so a start of 2 to 5 spins for about 6.7 to 16.7
 			// seconds.
-			m_pNewTime									-= Time.deltaTime * 0.3f;
+			m_fSpeed									-= Time.deltaTime * 0.3f;
 			
-			// Degrees per frame are speed times m_pSpine, so the spin distance depends on the
+			// Degrees per frame are speed times m_fSpinScale, so the spin distance depends on the
 			// frame rate as well as on the random values.
-			m_objSpine.eulerAngles						-= new Vector3(0f,0f,m_pNewTime * m_pSpine);
+			m_objSpine.eulerAngles						-= new Vector3(0f,0f,m_fSpeed * m_fSpinScale);
 			
 		
-			if (m_pNewTime <= 0f) {
+			if (m_fSpeed <= 0f) {
 				m_bSpinning					= false;
 				// eulerAngles.z is returned in the 0 to 360 range, which GetGift expects.
 				m_fAngle = m_objSpine.eulerAngles.z;
@@ -87,8 +87,8 @@ public class Screen_Spin : MonoBehaviour
 				
 				ResetTrack();
 
-				m_pNewTime								= Random.Range(2f,5f);
-				m_pSpine								= Random.Range(2f,4f);
+				m_fSpeed								= Random.Range(2f,5f);
+				m_fSpinScale							= Random.Range(2f,4f);
 				
 				m_bSpinning					= true;
 			} else {

@@ -13,14 +13,14 @@ public class TheRocket : MonoBehaviour
     public GameObject m_objExplosion;
     Quaternion m_quaGoalDirection;
     public ThePlayer m_PlayerShotMe;
-    TheEnemy _mtheEnemy;
+    TheEnemy m_theEnemy;
     Transform m_tranThis;
     Vector3 m_vMoveDirection;
     float pAngle;
 
     void Start()
     {
-        _mtheEnemy = m_tranTarget.gameObject.GetComponent<TheEnemy>();
+        m_theEnemy = m_tranTarget.gameObject.GetComponent<TheEnemy>();
         m_tranThis = transform;
     }
 
@@ -49,10 +49,10 @@ public class TheRocket : MonoBehaviour
             TheAudio.Instance_So.Explosion();
             // The enemy is looked up again on impact; a target destroyed in flight is none, and one
             // killed in flight is inactive and is not hit again.
-            _mtheEnemy = m_tranTarget != null ? m_tranTarget.GetComponent<TheEnemy>() : null;
-            if (_mtheEnemy != null && _mtheEnemy.gameObject.activeSelf)
+            m_theEnemy = m_tranTarget != null ? m_tranTarget.GetComponent<TheEnemy>() : null;
+            if (m_theEnemy != null && m_theEnemy.gameObject.activeSelf)
             {
-                _mtheEnemy.HitButllet(m_PlayerShotMe.m_iDamBullet);
+                m_theEnemy.HitButllet(m_PlayerShotMe.m_iDamBullet);
             }
             ObjectPolling.Instance.ShowFireBullet_Soldier((int)E_EnemyId.Rocket, m_tranThis.position);
             gameObject.SetActive(false);
