@@ -7,7 +7,7 @@ using Xunit;
 public class GameplayTests : GameTest
 {
     [Fact]
-    public void J9_LevelStartsWithHeartsCoinsWavesRoadsSpotsAndTheTutorialOnTheFirstLevel()
+    public void LevelStartsWithHeartsCoinsWavesRoadsSpotsAndTheTutorialOnTheFirstLevel()
     {
         ToLevel(1);
         string screen = Do("show");
@@ -31,7 +31,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J10_StartButtonStartsHoldsAndResumesWavesThatFollowOneAnother()
+    public void StartButtonStartsHoldsAndResumesWavesThatFollowOneAnother()
     {
         ToLevel(1);
         Do("click Tutorial_Skip", "click Button_Start", "wait 0.6");
@@ -61,7 +61,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J14_LeaksCostHeartsAndTheLastHeartLosesTheLevel()
+    public void LeaksCostHeartsAndTheLastHeartLosesTheLevel()
     {
         ToLevel(2);
         Do("click Button_Start");
@@ -73,7 +73,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J14_AnAirplaneCostsHeartsAsItLeavesTheHome()
+    public void AnAirplaneCostsHeartsAsItLeavesTheHome()
     {
         ToLevel(5);
         Do("click Button_Start");
@@ -85,7 +85,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J15_AWinSavesStarsAndDifficultyShowsThemAndPaysGems()
+    public void AWinSavesStarsAndDifficultyShowsThemAndPaysGems()
     {
         ToWorlds();
         Do("click Button_Hard", "click World_1", "wait 0.1", "tap -4 2", "wait 0.1", "click Button_Start", "wait 0.6");
@@ -123,7 +123,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J16_HeartsBoughtWithGemsResumePlayAndTooFewGemsOpenTheStore()
+    public void HeartsBoughtWithGemsResumePlayAndTooFewGemsOpenTheStore()
     {
         Lose();
         Do("click Lose_Note");
@@ -145,7 +145,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J16_TheVideoGivesHeartsAndPlayGoesOn()
+    public void TheVideoGivesHeartsAndPlayGoesOn()
     {
         Lose();
         Assert.Contains("rewarded ad WatchVideo watched", Do("click Lose_Video", "wait 2.1"));
@@ -155,7 +155,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J16_LoseScreenRestartsOrLeavesTheLevel()
+    public void LoseScreenRestartsOrLeavesTheLevel()
     {
         Lose();
         Do("click Lose_Restart", "wait 0.1");
@@ -166,7 +166,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J17_PauseStopsTimeAndOffersItsButtons()
+    public void PauseStopsTimeAndOffersItsButtons()
     {
         ToLevel(1);
         Do("click Tutorial_Skip", "click Button_Start", "wait 5", "click Button_Pause");
@@ -190,7 +190,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J24_TutorialPagesWrapAroundWithCaptionsAndSkips()
+    public void TutorialPagesWrapAroundWithCaptionsAndSkips()
     {
         ToLevel(1);
         Do("click Tutorial_Back");
@@ -206,7 +206,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J25_TheLockGoesForGoodAfterItsAd()
+    public void TheLockGoesForGoodAfterItsAd()
     {
         ToLevel(1);
         Assert.NotNull(Find("Lock"));

@@ -8,7 +8,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J3_FirstLaunchWalletIsSavedAndReadBackAfterARestart()
+    public void FirstLaunchWalletIsSavedAndReadBackAfterARestart()
     {
         ToWorlds();
         TheCoinAndGem wallet = TheCoinAndGem.Instance;
@@ -21,7 +21,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_WorldsOpenByOrderStarsOrAdAndLoadTheirLevelSelection()
+    public void WorldsOpenByOrderStarsOrAdAndLoadTheirLevelSelection()
     {
         SaveUserData(1, Enumerable.Repeat((1, 1), 30).ToArray());
         ToWorlds();
@@ -44,7 +44,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_DifficultyIsSavedAndTickedOnlyForItsThreeValues()
+    public void DifficultyIsSavedAndTickedOnlyForItsThreeValues()
     {
         ToWorlds();
         Do("click Button_Hard");
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_DailyGiftPaysOnceAndOnlyOnceADay()
+    public void DailyGiftPaysOnceAndOnlyOnceADay()
     {
         ToWorlds();
         Assert.NotNull(Find("Screen_DailyGift"));
@@ -80,7 +80,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_MuteTogglesFlipLabelsAndOutliveARestart()
+    public void MuteTogglesFlipLabelsAndOutliveARestart()
     {
         ToWorlds();
         Do("wait 0.6", "click Bar_Setting");
@@ -107,7 +107,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_LevelButtonsShowSavedProgressSwipeAndOpenOnlyUnlockedLevels()
+    public void LevelButtonsShowSavedProgressSwipeAndOpenOnlyUnlockedLevels()
     {
         SaveUserData(1, (3, 3), (1, 2));
         ToWorlds();
@@ -133,7 +133,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J19_StoreSellsSkillsForGemsAndLeavesCoinPacksUnpaid()
+    public void StoreSellsSkillsForGemsAndLeavesCoinPacksUnpaid()
     {
         ToWorlds();
         Do("click Bar_Gem");
@@ -161,7 +161,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J19_APaidCoinPackAddsItsGems()
+    public void APaidCoinPackAddsItsGems()
     {
         ToWorlds();
         UnityPurchasing.Pays = true;
@@ -170,7 +170,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J20_SpinTakesGemsAndPaysTheSectorItStopsOn()
+    public void SpinTakesGemsAndPaysTheSectorItStopsOn()
     {
         ToWorlds();
         Do("click Bar_Spin", "click Spin_Go");
@@ -206,7 +206,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J21_ResetDeletesUserDataAndPreferencesAndReloadsTheMenu()
+    public void ResetDeletesUserDataAndPreferencesAndReloadsTheMenu()
     {
         SaveUserData(1, (1, 3));
         ToWorlds();
@@ -223,7 +223,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J22_QuitPopupShowsAndHidesItsPopupOpensTheLinkAndQuits()
+    public void QuitPopupShowsAndHidesItsPopupOpensTheLinkAndQuits()
     {
         ToWorlds();
         Do("click Bar_Quit", "click Quit_Rate");
@@ -238,7 +238,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J23_TopBarOpensPopupsCountsThemAndGoesBackOneScene()
+    public void TopBarOpensPopupsCountsThemAndGoesBackOneScene()
     {
         ToWorlds();
         Do("click World_1", "wait 0.1");
@@ -256,7 +256,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J27_WorldSelectionExtrasGoThroughTheChannel()
+    public void WorldSelectionExtrasGoThroughTheChannel()
     {
         ToWorlds();
         string output = Do("click Button_MoreGame", "click Button_Hide", "click Button_CustomerService");
@@ -268,7 +268,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J29_LoadingCoverFadesAndRemovesItself()
+    public void LoadingCoverFadesAndRemovesItself()
     {
         ToWorlds();
         Image cover = Get<Image>("Screen_Loading");

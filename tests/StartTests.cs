@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests : GameTest
 {
     [Fact]
-    public void J1_SplashShowsThePlatformLogoThenLoadsTheMenu()
+    public void SplashShowsThePlatformLogoThenLoadsTheMenu()
     {
         Assert.Equal(PlatformManager.PLATFORM_MANAGER.ANDROID_ToyWar, PlatformManager.MAIN_PLATFORM.ePlatform);
         Assert.Contains("Logo: [Logo_Game3]", Do("show"));
@@ -16,7 +16,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J2_MenuWritesMissingUserDataKeepsExistingAndAsksForWorldSelection()
+    public void MenuWritesMissingUserDataKeepsExistingAndAsksForWorldSelection()
     {
         string kept = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources/Data/UserData/UserData_1.xml")).Replace("<Star>0</Star>", "<Star>2</Star>");
         File.WriteAllText(Path.Combine(Data, "UserData_3.xml"), kept);
@@ -28,7 +28,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J26_LoadLevelReadsWavesAndRoadsOfTheWorld()
+    public void LoadLevelReadsWavesAndRoadsOfTheWorld()
     {
         TheIndexLevelManager.INDEX_WORKD = 0;
         TheIndexLevelManager.INDEX_LEVEL = 1;

@@ -19,7 +19,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J11_UnitsAreBoughtWithCoinsOrInTheShopWithGems()
+    public void UnitsAreBoughtWithCoinsOrInTheShopWithGems()
     {
         ToLevel(1);
         Do("click Tutorial_Skip", "tap -0.5 3.5", "wait 4", "tap -5 1.8", "wait 1.5");
@@ -50,7 +50,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J12_AUnitShootsEnemiesInRangeAndKillsPay()
+    public void AUnitShootsEnemiesInRangeAndKillsPay()
     {
         ThePlayer unit = Build("Soldier_1");
         Do("click Button_Start");
@@ -67,7 +67,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J12_TheRocketFliesToItsTargetAndHitsOnArrivalWithItsUnitsDamage()
+    public void TheRocketFliesToItsTargetAndHitsOnArrivalWithItsUnitsDamage()
     {
         ThePlayer unit = Build("Rocket");
         unit.m_eLevel = ThePlayer.LEVEL.Level_7;
@@ -93,7 +93,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J12_ACarrierDropsItsSoldiersOnItsRoad()
+    public void ACarrierDropsItsSoldiersOnItsRoad()
     {
         ToLevel(9);
         Do("click Tutorial_Skip", "click Button_Start");
@@ -113,7 +113,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J13_TheUnitPopupLevelsUpWithCoinsOrAGemGreysAtTheTopAndSellsForHalf()
+    public void TheUnitPopupLevelsUpWithCoinsOrAGemGreysAtTheTopAndSellsForHalf()
     {
         ThePlayer unit = Build("Soldier_1");
         Do("tap -5 1.8");
@@ -151,7 +151,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J18_FreezeSlowsEnemiesAndTheCoinBoostMultipliesKillCoins()
+    public void FreezeSlowsEnemiesAndTheCoinBoostMultipliesKillCoins()
     {
         ToLevel(1);
         Do("click Tutorial_Skip", "click Button_Start", "click Skill_Freeze");
@@ -180,7 +180,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J18_HomeDefenceKillsEnemiesLevelUpRaisesUnitsAndNoChargeOpensTheBoosts()
+    public void HomeDefenceKillsEnemiesLevelUpRaisesUnitsAndNoChargeOpensTheBoosts()
     {
         ThePlayer unit = Build("Canon");
         Do("click Button_Start", "wait 16", "click Skill_LevelUp", "wait 0.1");
@@ -217,7 +217,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J28_ThePanelLevelsUpItsUnitBelowLevel6WithCoinsOrAGemSellsItAndHides()
+    public void ThePanelLevelsUpItsUnitBelowLevel6WithCoinsOrAGemSellsItAndHides()
     {
         ToLevel(1);
         Do("click Tutorial_Skip", "wait 0.1");
@@ -242,7 +242,7 @@ public class UnitTests : GameTest
     }
 
     [Fact]
-    public void J29_EffectsFadeSpinHideOrDestroyAndPooledOnesComeBack()
+    public void EffectsFadeSpinHideOrDestroyAndPooledOnesComeBack()
     {
         ToLevel(1);
         Assert.NotNull(Find("Light"));
