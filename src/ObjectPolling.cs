@@ -57,7 +57,7 @@ public class ObjectPolling : MonoBehaviour {
 		// Pool sizes are fixed here. When every object in a pool is active, further show requests
 		// are silently dropped.
 		Init_ShadowExplosion (20);
-		Init_FireBullet_Soldier (10);
+		Init_FireBullet (10);
 		Init_CircleDistance (5);
 		Init_LevelUp (30);
 		Init_ExplosionAirplane (5);
@@ -170,7 +170,7 @@ public class ObjectPolling : MonoBehaviour {
 	/// One size is used for all four bullet pools, so every enemy type gets the same number of
 	/// flash objects.
 	/// </summary>
-	void Init_FireBullet_Soldier (int p_iNumber) {
+	void Init_FireBullet (int p_iNumber) {
 		// solidier
 		m_arrFireBullet_Soldier = new GameObject[p_iNumber];
 		for (int i = 0; i < m_arrFireBullet_Soldier.Length; i++) {
@@ -203,7 +203,7 @@ public class ObjectPolling : MonoBehaviour {
 	/// <summary>
 	/// Picks the pool that matches the enemy id. An id with no matching case shows nothing.
 	/// </summary>
-	public void ShowFireBullet_Soldier (int pId, Vector2 pPosion) {
+	public void ShowFireBullet (int pId, Vector2 pPosion) {
 		switch (pId) {
 		// solider
 		case (int)E_EnemyId.Soldier:

@@ -234,19 +234,19 @@ public class ThePlayer : MonoBehaviour
         {
             case PLAYER_TYPE.Canon:
                 TheAudio.Instance_So.ShotCanon(0.8f);
-                ObjectPolling.Instance.ShowFireBullet_Soldier((int)E_EnemyId.Canon, pEnemy.transform.position);
+                ObjectPolling.Instance.ShowFireBullet((int)E_EnemyId.Canon, pEnemy.transform.position);
                 break;
             case PLAYER_TYPE.CanonAirplane:
                 TheAudio.Instance_So.ShotAirPlane(0.8f);
-                ObjectPolling.Instance.ShowFireBullet_Soldier((int)E_EnemyId.Airplane, pEnemy.transform.position);
+                ObjectPolling.Instance.ShowFireBullet((int)E_EnemyId.Airplane, pEnemy.transform.position);
                 break;
             case PLAYER_TYPE.Soldier_2:
                 TheAudio.Instance_So.SoldierShot(0.3f);
-                ObjectPolling.Instance.ShowFireBullet_Soldier((int)E_EnemyId.Soldier, pEnemy.transform.position);
+                ObjectPolling.Instance.ShowFireBullet((int)E_EnemyId.Soldier, pEnemy.transform.position);
                 break;
             case PLAYER_TYPE.Soldier_3:
                 TheAudio.Instance_So.SoldierShotMachine(0.4f);
-                ObjectPolling.Instance.ShowFireBullet_Soldier((int)E_EnemyId.Soldier, pEnemy.transform.position);
+                ObjectPolling.Instance.ShowFireBullet((int)E_EnemyId.Soldier, pEnemy.transform.position);
                 break;
             default:
                 break;

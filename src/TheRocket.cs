@@ -54,7 +54,7 @@ public class TheRocket : MonoBehaviour
             {
                 m_theEnemy.HitButllet(m_PlayerShotMe.m_iDamBullet);
             }
-            ObjectPolling.Instance.ShowFireBullet_Soldier((int)E_EnemyId.Rocket, m_tranThis.position);
+            ObjectPolling.Instance.ShowFireBullet((int)E_EnemyId.Rocket, m_tranThis.position);
             gameObject.SetActive(false);
         }
     }
